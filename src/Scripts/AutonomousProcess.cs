@@ -20,7 +20,7 @@ public class AutonomousProcess : MonoBehaviour
         {
             float effectiveDamage = enemyScript.Hit(damage, knockback, new Vector3(enemy.transform.position.x-transform.position.x, 0f, enemy.transform.position.z - transform.position.z));
             enemyTouchingDico.TryAdd(enemy.GetInstanceID(), (enemy,Time.time + cooldown));
-            autonomousProcesses.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)Skilltype.AUTONOMOUS_PROCESSES, effectiveDamage);
+            autonomousProcesses.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.AutonomousProcesses, effectiveDamage);
         }
     }
 
@@ -33,7 +33,7 @@ public class AutonomousProcess : MonoBehaviour
             float effectiveDamage = enemyScript.Hit(damage, knockback, new Vector3(enemy.transform.position.x - transform.position.x, 0f,
                 enemy.transform.position.z - transform.position.z));
             enemyTouchingDico.TryAdd(enemy.GetInstanceID(), (enemy, Time.time + cooldown));
-            autonomousProcesses.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)Skilltype.AUTONOMOUS_PROCESSES, effectiveDamage);
+            autonomousProcesses.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.AutonomousProcesses, effectiveDamage);
         }
     }
 

@@ -19,7 +19,7 @@ public class AutonomousProcesses : MonoBehaviour
 
     public void UpdateWeaponStats()
     {
-        WeaponStats weaponStats = skillManager.getWeaponStats((int)Skilltype.AUTONOMOUS_PROCESSES);
+        WeaponStats weaponStats = skillManager.getWeaponStats((int)SkillData.enumSkill.AutonomousProcesses);
         damage = weaponStats.damage;
         cooldown = weaponStats.cooldown;
         duration = weaponStats.duration;

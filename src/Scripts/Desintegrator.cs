@@ -47,7 +47,7 @@ public class Desintegrator : MonoBehaviour
     }
 
     public void UpdateWeaponStats(){
-        WeaponStats weaponStats = skillManager.getWeaponStats((int)Skilltype.DESINTEGRATOR);
+        WeaponStats weaponStats = skillManager.getWeaponStats((int)SkillData.enumSkill.Desintegrator);
         damage = weaponStats.damage;
         cooldown = weaponStats.cooldown;
         duration = weaponStats.duration;

@@ -55,7 +55,7 @@ public class DesintegratorLaser : MonoBehaviour
                     float effectiveDamage = enemyTouchingDico[key].GetComponent<Enemy01>().Hit(Mathf.Min(damage/10,tank));
                     tank -= effectiveDamage;
                     //player.runstats
-                    desintegrator.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)Skilltype.DESINTEGRATOR, effectiveDamage);
+                    desintegrator.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.Desintegrator, effectiveDamage);
                 }
             }
             yield return new WaitForSeconds(0.1f);

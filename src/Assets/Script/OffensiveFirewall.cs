@@ -30,7 +30,7 @@ public class OffensiveFirewall : MonoBehaviour
             if (!enemyTouchingDico.ContainsKey(otherObject.GetInstanceID()))
             {
                 float effectiveDamage = enemy.Hit(damage, knockback, new Vector3(otherObject.transform.position.x - transform.position.x, 0, otherObject.transform.position.z - transform.position.z));
-                player.GetComponent<Player>().runStats.RegisterEnemyHit(StatSource.offensiveFirewall, effectiveDamage);
+                player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.OffensiveFirewall, effectiveDamage);
                 enemyTouchingDico.TryAdd(otherObject.GetInstanceID(), (otherObject, Time.time + cooldown));
             }
         }
@@ -45,7 +45,7 @@ public class OffensiveFirewall : MonoBehaviour
             if (!enemyTouchingDico.ContainsKey(otherObject.GetInstanceID()))
             {
                 float effectiveDamage = enemy.Hit(damage, knockback, new Vector3(otherObject.transform.position.x - transform.position.x, 0, otherObject.transform.position.z - transform.position.z));
-                player.GetComponent<Player>().runStats.RegisterEnemyHit(StatSource.offensiveFirewall, effectiveDamage);
+                player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.OffensiveFirewall, effectiveDamage);
                 enemyTouchingDico.TryAdd(otherObject.GetInstanceID(), (otherObject, Time.time + cooldown));
             }
         }
@@ -56,7 +56,7 @@ public class OffensiveFirewall : MonoBehaviour
     /// </summary>
     public void UpdateWeaponStats()
     {
-        WeaponStats weaponStats = skillManager.getWeaponStats(Weapon.offensiveFirewall);
+        WeaponStats weaponStats = skillManager.getWeaponStats((int)SkillData.enumSkill.OffensiveFirewall);
         damage = weaponStats.damage;
         cooldown = weaponStats.cooldown;
         duration = weaponStats.duration;

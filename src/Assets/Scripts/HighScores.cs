@@ -5,7 +5,7 @@ public static class HighScores
 {
 
     public static int highScoresNumer;
-    public static (string, float, int, int)[] highScores;
+    public static (string name, float time, int level, int kills)[] highScores;
     // each tuple is a playerName/time/LevelReach/score quadruplet
 
     static HighScores()

@@ -22,3 +22,10 @@ public class Skill
         this.iconColor = iconColor;
     }
 }
+
+// Skill.type : 0 weapon, 1 passive, 10 item
+public static class SkillType
+{
+    public const int Weapon = 0;
+    public const int Passive = 1;
+}

@@ -10,6 +10,9 @@ public static class SkillData
     private static bool isInitialized = false;
     public static int nbOptions = 3;
 
+    // the skill keys that the scripts name
+    public enum enumSkill { Virogun = 0, Desintegrator = 1, RandomQuarantine = 2, OffensiveFirewall = 3, AutonomousProcesses = 6, XP = 80, HealthPack = 81 }
+
     static SkillData()
     {
         InitializeData();
