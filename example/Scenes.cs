@@ -295,7 +295,7 @@ public static class Scenes
             enemy.isBoss = i == 9;
             enemy.isTeleportable = i > 0;
             enemy.initialHealth = enemyHealth[i];
-            enemy.damage = 10 + 2 * i;
+            enemy.damage = 5 * (i + 1);
             enemy.moveSpeed = 2f + 0.2f * i;
             enemy.xpValue = 5 * (i + 1);
             enemy.touchDuration = 0.2f;
