@@ -14,6 +14,23 @@ static class Game
         foreach (string command in commands) Assert.Equal("", Host.Execute(command));
     }
 
+    // What the game writes to its log meanwhile.
+    public static string Log(System.Action action)
+    {
+        var log = new System.IO.StringWriter();
+        System.IO.TextWriter before = System.Console.Error;
+        System.Console.SetError(log);
+        try
+        {
+            action();
+        }
+        finally
+        {
+            System.Console.SetError(before);
+        }
+        return log.ToString();
+    }
+
     public static GameObject At(string path) => Host.Find(path);
 
     public static string Text(string path) => At(path).GetComponent<TMP_Text>().text;

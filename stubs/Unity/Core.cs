@@ -80,7 +80,7 @@ namespace UnityEngine
             {
                 foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
-                    if ((field.Attributes & FieldAttributes.NotSerialized) != 0) continue;
+                    if (field.IsDefined(typeof(NonSerializedAttribute), false)) continue;
                     object value = field.GetValue(source);
                     if (value is Object reference && map.TryGetValue(reference, out Object mapped))
                     {
