@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -24,5 +25,106 @@ public class LevelTests
         string timer = "";
         for (int i = 0; i < 5; i++) timer += Game.Text("Canvas/HUD/TimerWindow/DigitRow/Digit" + i);
         Assert.Equal("00:03", timer);
+    }
+}
+
+public class LevelPlayTests
+{
+    static Transform[] Clones(string name) =>
+        Enumerable.Range(0, Game.At("Level01").transform.childCount).Select(Game.At("Level01").transform.GetChild)
+            .Where(t => t.gameObject.name == name + "(Clone)").ToArray();
+
+    static void Cheat(params string[] commands)
+    {
+        if (Game.At("Canvas/UpgradeWindow").activeSelf) Game.Do("click Canvas/UpgradeWindow/Upgrade/ButtonRow/Button0");
+        Game.Do("hold LeftAlt+K 0.1");
+        Assert.True(Game.At("Canvas/CheatWindow").activeSelf);
+        Game.Do(commands);
+        Game.Do("click Canvas/CheatWindow/Upgrade/Button0");
+    }
+
+    static bool WaitFor(string window, float seconds)
+    {
+        for (int i = 0; i < seconds && !Game.At(window).activeSelf; i++) Game.Do("wait 1");
+        return Game.At(window).activeSelf;
+    }
+
+    [Fact]
+    public void KeysMoveAndTurnThePlayerWithCameraAndWeapons()
+    {
+        Game.StartLevel();
+        Transform player = Game.At("Player").transform;
+        Game.Do("hold Z 1");
+        Assert.InRange(player.position.z, 4.8f, 5.1f);
+        Assert.Equal(1f, player.forward.z, 3);
+        Game.Do("hold Q 1");
+        Assert.InRange(player.position.x, -5f, -4.8f);
+        Assert.Equal(-1f, player.forward.x, 3);
+        Vector3 before = player.position;
+        Game.Do("hold DownArrow+RightArrow 1");
+        Assert.InRange(player.position.x - before.x, 3.2f, 3.6f);
+        Assert.InRange(before.z - player.position.z, 3.2f, 3.6f);
+        Assert.Equal(0.707f, player.forward.x, 3);
+        Assert.Equal(player.position + new Vector3(0, 15, -10), Game.At("Main Camera").transform.position);
+        Assert.Equal(player.position + player.forward, Game.At("WeaponSystem/WeaponSystemRotation/Virogun").transform.position);
+    }
+
+    [Fact]
+    public void BlocksAroundThePlayerAreMadeOfTheTwoTextures()
+    {
+        Game.StartLevel();
+        Assert.Equal(25, Clones("Block").Length);
+        Game.Do("hold D 4");
+        Assert.Equal(35, Clones("Block").Length);
+        Assert.Contains(Clones("Block"), block => block.position.x == 32f);
+        Block prefab = Game.At("Prefabs/Block").GetComponent<Block>();
+        var colours = new[] { prefab.texture0.pixels[0], prefab.texture1.pixels[0] };
+        var seen = new System.Collections.Generic.HashSet<Color32>();
+        foreach (Transform block in Clones("Block"))
+        {
+            var texture = (Texture2D)block.GetComponent<Renderer>().material.textures["_EmissionMap"];
+            Assert.Equal(32, texture.width);
+            for (int cell = 0; cell < 64; cell++)
+            {
+                Color32 colour = texture.GetPixel(cell % 8 * 4, cell / 8 * 4);
+                Assert.Contains(colour, colours);
+                Assert.Equal(colour, texture.GetPixel(cell % 8 * 4 + 3, cell / 8 * 4 + 3));
+                seen.Add(colour);
+            }
+        }
+        Assert.Equal(2, seen.Count);
+    }
+
+    [Fact]
+    public void EnemiesSpawnOnTheBorderChaseAndAreRecycledOrTeleported()
+    {
+        Game.StartLevel();
+        Game.Do("wait 3");
+        Transform[] enemies = Clones("Enemy01");
+        Assert.InRange(enemies.Length, 4, 6);
+        Transform newest = enemies.Last();
+        Assert.True(System.Math.Abs(newest.position.x) > 13f || System.Math.Abs(newest.position.z) > 10.4f); // on the border, 0.6 s ago
+        float distance = Vector3.Distance(newest.position, Game.At("Player").transform.position);
+        Game.Do("wait 0.5");
+        Assert.True(Vector3.Distance(newest.position, Game.At("Player").transform.position) < distance - 0.8f);
+        Transform player = Game.At("Player").transform;
+        newest.position = player.position + new Vector3(30, 0, 0);
+        Game.Do("wait 0.1");
+        Assert.False(newest.gameObject.activeSelf);
+        Game.Do("wait 0.6");
+        Assert.True(newest.gameObject.activeSelf);
+        Assert.Equal(enemies.Length + 1, Clones("Enemy01").Length);
+
+        Cheat("type Canvas/CheatWindow/Upgrade/Time/Minutes 2", "type Canvas/CheatWindow/Upgrade/Time/Seconds 0");
+        Game.Do("wait 1");
+        Transform second = Clones("Enemy02").First();
+        second.position = player.position + new Vector3(0, 0, -40);
+        Game.Do("wait 0.02");
+        Assert.True(second.gameObject.activeSelf);
+        Assert.Equal(player.position.z + 20.8f * player.forward.z, second.position.z, 1);
+
+        Cheat("type Canvas/CheatWindow/Upgrade/Time/Minutes 5", "type Canvas/CheatWindow/Upgrade/Time/Seconds 0");
+        Game.Do("wait 0.1");
+        Assert.True(Assert.Single(Clones("Enemy05")).GetComponent<Enemy01>().leavesUpgradeItem);
     }
 }
