@@ -63,10 +63,10 @@ public static class Host
                 case "press":
                     string[] parts = rest.Split(' ');
                     var keys = parts[0].Split('+').Select(key => Enum.Parse<KeyCode>(key)).ToList();
-                    keys.ForEach(key => Input.held.Add(key));
+                    keys.ForEach(Input.Hold);
                     if (words[0] == "press") GameLoop.Frame();
                     else GameLoop.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
-                    keys.ForEach(key => Input.held.Remove(key));
+                    keys.ForEach(Input.Release);
                     return "";
                 case "point":
                     Point(Find(rest));

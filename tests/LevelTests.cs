@@ -43,9 +43,14 @@ public class LevelPlayTests
         Game.Do("click Canvas/CheatWindow/Upgrade/Button0");
     }
 
+    // Runs until the window opens, taking the first upgrade offered meanwhile.
     static bool WaitFor(string window, float seconds)
     {
-        for (int i = 0; i < seconds && !Game.At(window).activeSelf; i++) Game.Do("wait 1");
+        for (int i = 0; i < seconds * 10 && !Game.At(window).activeSelf; i++)
+        {
+            if (Game.At("Canvas/UpgradeWindow").activeSelf) Game.Do("click Canvas/UpgradeWindow/Upgrade/ButtonRow/Button0");
+            Game.Do("wait 0.1");
+        }
         return Game.At(window).activeSelf;
     }
 
@@ -126,5 +131,127 @@ public class LevelPlayTests
         Cheat("type Canvas/CheatWindow/Upgrade/Time/Minutes 5", "type Canvas/CheatWindow/Upgrade/Time/Seconds 0");
         Game.Do("wait 0.1");
         Assert.True(Assert.Single(Clones("Enemy05")).GetComponent<Enemy01>().leavesUpgradeItem);
+    }
+
+    [Fact]
+    public void EnemyContactCostsDamageLessArmorOncePerCooldownAndRegenerationRestores()
+    {
+        Game.StartLevel();
+        Game.Do("wait 1");
+        Transform enemy = Clones("Enemy01").Last();
+        Transform player = Game.At("Player").transform;
+        enemy.position = player.position + new Vector3(0.5f, 0, 0);
+        Game.Do("wait 0.1");
+        Assert.Equal(5f, Game.Player.runStats.playerHit);
+        Assert.InRange(Game.Fill("HpBar"), 0.949f, 0.956f);
+        Assert.Equal(Game.Fill("HpBar"), Game.Fill("PlayerHpBar"));
+        Game.Do("wait 0.5");
+        Assert.Equal(5f, Game.Player.runStats.playerHit);
+        Game.Player.XPLevelUpCallback(25, 1); // MultilayerFirewall: armor 1
+        Game.Do("wait 0.5");
+        Assert.Equal(9f, Game.Player.runStats.playerHit);
+        enemy.position = player.position + new Vector3(40, 0, 0);
+        Game.Do("wait 0.1");
+        float hp = Game.Fill("HpBar");
+        Game.Do("wait 2");
+        Assert.Equal(hp + 0.01f, Game.Fill("HpBar"), 3);
+    }
+
+    [Fact]
+    public void DeathOpensTheDeadWindowWhereBackupNeedsBackups()
+    {
+        Game.StartLevel();
+        Assert.True(WaitFor("Canvas/DeadWindow", 120));
+        Assert.Equal(0f, Time.timeScale);
+        Assert.Equal(0f, Game.Fill("HpBar"));
+        Assert.False(Game.At("Canvas/DeadWindow/Upgrade/ButtonRow/Button0").GetComponent<UnityEngine.UI.Button>().interactable);
+        Game.Do("click Canvas/DeadWindow/Upgrade/ButtonRow/Button0");
+        Assert.True(Game.At("Canvas/DeadWindow").activeSelf);
+        Game.Do("click Canvas/DeadWindow/Upgrade/ButtonRow/Button1");
+        Assert.False(Game.At("Canvas/DeadWindow").activeSelf);
+        Assert.True(Game.At("Canvas/NewHighScoreWindow").activeSelf || Game.At("Canvas/StatisticsWindow").activeSelf);
+
+        Game.StartLevel();
+        Game.Player.XPLevelUpCallback(28, 1); // Backups: one backup
+        Assert.Equal("1", Game.Text("Canvas/HUD/Backups"));
+        Assert.True(WaitFor("Canvas/DeadWindow", 120));
+        Game.Do("click Canvas/DeadWindow/Upgrade/ButtonRow/Button0");
+        Assert.False(Game.At("Canvas/DeadWindow").activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(1f, Game.Fill("HpBar"));
+        Assert.Equal("0", Game.Text("Canvas/HUD/Backups"));
+        Assert.Equal(1, Game.Player.hpManager.usedBackups);
+    }
+
+    [Fact]
+    public void PauseOpensAndClosesButNotOverAnotherWindow()
+    {
+        Game.StartLevel();
+        Game.Do("press P");
+        Assert.True(Game.At("Canvas/PauseWindow").activeSelf);
+        Assert.Equal(0f, Time.timeScale);
+        Game.Do("press P");
+        Assert.False(Game.At("Canvas/PauseWindow").activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Game.Do("press LeftControl", "click");
+        Assert.False(Game.At("Canvas/PauseWindow").activeSelf);
+        Assert.Equal(1f, Time.timeScale);
+        Game.Do("hold LeftAlt+K 0.1", "press P");
+        Assert.False(Game.At("Canvas/PauseWindow").activeSelf);
+        Game.Do("click Canvas/CheatWindow/Upgrade/Button0", "press RightControl", "click Canvas/PauseWindow/Upgrade/ButtonRow/Button1");
+        Assert.False(Game.At("Canvas/PauseWindow").activeSelf);
+        Assert.True(Game.At("Canvas/NewHighScoreWindow").activeSelf || Game.At("Canvas/StatisticsWindow").activeSelf);
+    }
+
+    [Fact]
+    public void CheatWindowSetsInfiniteBackupsXpAndTimerAndEmptyFieldsChangeNothing()
+    {
+        Game.StartLevel();
+        Cheat();
+        Assert.Equal(1f, Time.timeScale);
+        Assert.Equal(0f, Game.Fill("XpBar"));
+        Assert.False(Game.At("Canvas").GetComponent<UIManager>().infiniteBackups);
+        Cheat("set Canvas/CheatWindow/Upgrade/InfiniteBackups/Toggle on", "type Canvas/CheatWindow/Upgrade/AddXp/Input 5",
+            "type Canvas/CheatWindow/Upgrade/Time/Minutes 3", "type Canvas/CheatWindow/Upgrade/Time/Seconds 30");
+        Assert.True(Game.At("Canvas").GetComponent<UIManager>().infiniteBackups);
+        Assert.Equal(0.5f, Game.Fill("XpBar"));
+        Game.Do("wait 1");
+        Assert.Equal("3", Game.Text("Canvas/HUD/TimerWindow/DigitRow/Digit1"));
+        Assert.Equal("3", Game.Text("Canvas/HUD/TimerWindow/DigitRow/Digit3"));
+        Assert.True(WaitFor("Canvas/DeadWindow", 120));
+        Game.Do("click Canvas/DeadWindow/Upgrade/ButtonRow/Button0");
+        Assert.Equal(1f, Game.Fill("HpBar"));
+    }
+
+    [Fact]
+    public void RunEndSavesANewHighScoreShowsStatisticsAndGoesBackToMenu()
+    {
+        Game.Start("Menu");
+        HighScores.ResetHighScores();
+        Game.StartLevel();
+        Game.Do("wait 3", "press P", "click Canvas/PauseWindow/Upgrade/ButtonRow/Button1");
+        Assert.Equal("00:04", Game.Text("Canvas/NewHighScoreWindow/Upgrade/TextTime (TMP)"));
+        Game.Do("type Canvas/NewHighScoreWindow/Upgrade/NameLine/NameInput Ivan", "click Canvas/NewHighScoreWindow/Upgrade/Button0");
+        Assert.Equal(("Ivan", 0, Game.Player.runStats.enemyKilled), (HighScores.highScores[0].name, HighScores.highScores[0].level, HighScores.highScores[0].kills));
+        const string statistics = "Canvas/StatisticsWindow/Upgrade/Statistics/";
+        Assert.Equal("00:04", Game.Text(statistics + "Up/Left/FinishTime/Text (TMP)"));
+        Assert.Equal(Game.Player.runStats.enemyKilled.ToString(), Game.Text(statistics + "Up/Left/EnemyKilled/Text (TMP)"));
+        Assert.Equal(Game.Player.runStats.enemyHit.ToString(), Game.Text(statistics + "Up/Left/TotalDamageDealt/Text (TMP)"));
+        Assert.Equal("0", Game.Text(statistics + "Up/Left/NbBackupsUsed/Text (TMP)"));
+        Assert.Equal("1", Game.Text(statistics + "Up/Right/Weapon1/Level (TMP)"));
+        Assert.Equal("00:04", Game.Text(statistics + "Up/Right/Weapon1/EndTime (TMP)"));
+        UIManager ui = Game.At("Canvas").GetComponent<UIManager>();
+        Assert.Equal(ui.FormatTotalDamage(Game.Player.runStats.weaponStatisticsDico[0].totalDamage), Game.Text(statistics + "Up/Right/Weapon1/TotalDamage (TMP)"));
+        Assert.Equal(ui.FormatTotalDamage(Game.Player.runStats.weaponStatisticsDico[0].dps), Game.Text(statistics + "Up/Right/Weapon1/DPS (TMP)"));
+        Assert.False(Game.At(statistics + "Up/Right/Weapon2").activeSelf);
+        Assert.False(Game.At(statistics + "Passives/Row0").activeSelf);
+        Game.Do("click Canvas/StatisticsWindow/Upgrade/Button0", "wait 0.1", "click Canvas/MainButtons/Buttons/HighScores");
+        Assert.Equal("Ivan", Game.Text("Canvas/HighScoresWindow/ScoresPanel/Scores/Score1/TextName (TMP)"));
+
+        for (int i = 0; i < 5; i++) HighScores.AddScore("long", 600f, 9, 99);
+        Game.StartLevel();
+        Game.Do("press P", "click Canvas/PauseWindow/Upgrade/ButtonRow/Button1");
+        Assert.False(Game.At("Canvas/NewHighScoreWindow").activeSelf);
+        Assert.True(Game.At("Canvas/StatisticsWindow").activeSelf);
     }
 }

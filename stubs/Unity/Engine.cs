@@ -37,15 +37,22 @@ namespace UnityEngine
     // The host says which keys are down.
     public static class Input
     {
-        public static HashSet<KeyCode> held = new HashSet<KeyCode>();
-        static HashSet<KeyCode> before = new HashSet<KeyCode>();
+        internal static HashSet<KeyCode> held = new HashSet<KeyCode>();
+        static HashSet<KeyCode> pressed = new HashSet<KeyCode>();
         static HashSet<KeyCode> down = new HashSet<KeyCode>();
 
+        public static void Hold(KeyCode key)
+        {
+            if (held.Add(key)) pressed.Add(key);
+        }
+
+        public static void Release(KeyCode key) => held.Remove(key);
+
+        // A key that went down since the last frame is down in this one.
         internal static void NextFrame()
         {
-            down = new HashSet<KeyCode>(held);
-            down.ExceptWith(before);
-            before = new HashSet<KeyCode>(held);
+            down = pressed;
+            pressed = new HashSet<KeyCode>();
         }
 
         public static bool GetKey(KeyCode key) => held.Contains(key);
