@@ -146,6 +146,96 @@ public static class Scenes
     static void Level1()
     {
         EventSystem eventSystem = Common();
+        // the prefabs, under an inactive object
+        var prefabs = Make("Prefabs");
+        prefabs.SetActive(false);
+        var touched = new Material("Touched");
+        var block = Make("Block", prefabs);
+        var ground = block.AddComponent<Block>();
+        block.AddComponent<Renderer>().material = new Material("Ground");
+        ground.texturePixelSize = 4;
+        ground.texture0 = Filled(new Color32(10, 30, 20, 255));
+        ground.texture1 = Filled(new Color32(0, 160, 80, 255));
+        ground.texturePlain = Filled(new Color32(0, 0, 0, 255));
+        var xpDot = Make("XPdot", prefabs);
+        xpDot.AddComponent<XPdot>();
+        Trigger<SphereCollider>(xpDot);
+        xpDot.transform.localScale = Vector3.one * 0.3f;
+        var upgradeItem = Make("UpgradeItem", prefabs);
+        upgradeItem.AddComponent<Item>().itemType = 80;
+        Trigger<SphereCollider>(upgradeItem);
+        upgradeItem.transform.localScale = Vector3.one * 0.5f;
+        var enemies = new GameObject[10];
+        for (int i = 0; i < 10; i++)
+        {
+            enemies[i] = Make("Enemy" + (i + 1).ToString("00"), prefabs);
+            var enemy = enemies[i].AddComponent<Enemy01>();
+            enemies[i].AddComponent<Rigidbody>();
+            enemies[i].AddComponent<SphereCollider>();
+            enemy.enemyMaterial = new Material("Enemy" + (i + 1).ToString("00"));
+            enemies[i].AddComponent<Renderer>().material = enemy.enemyMaterial;
+            enemy.touchedMaterial = touched;
+            enemy.indice = i;
+            enemy.isBoss = i == 9;
+            enemy.isTeleportable = i > 0;
+            enemy.initialHealth = enemyHealth[i];
+            enemy.damage = 5 * (i + 1);
+            enemy.moveSpeed = 2f + 0.2f * i;
+            enemy.xpValue = 5 * (i + 1);
+            enemy.touchDuration = 0.2f;
+            enemy.textureScrollSpeed = 0.5f;
+            enemy.XPdotPrefab = xpDot;
+            enemy.upgradeItemPrefab = upgradeItem;
+        }
+        var bullet = Make("Bullet", prefabs);
+        bullet.AddComponent<VirogunBullet>();
+        bullet.AddComponent<Rigidbody>();
+        bullet.AddComponent<SphereCollider>();
+        bullet.transform.localScale = Vector3.one * 0.3f;
+        var damage = Make("Damage", prefabs);
+        var damageUI = damage.AddComponent<DamageUI>();
+        damageUI.textComponent = damage.AddComponent<TextMeshProUGUI>();
+        damageUI.moveSpeed = 1f;
+        damageUI.lifeTime = 1f;
+        damageUI.beforeFadeTime = 0.5f;
+        var quarantine = Make("Quarantine", prefabs);
+        quarantine.AddComponent<Quarantine>().touchCooldown = 0.5f;
+        Trigger<SphereCollider>(quarantine);
+        var process = Make("AutonomousProcess", prefabs);
+        process.AddComponent<AutonomousProcess>();
+        Trigger<SphereCollider>(process);
+        process.transform.localScale = Vector3.one * 0.5f;
+
+        // the weapons, before the UI (GameObject.Find finds them before the skill bar's images of the same names) and the player
+        var weaponSystem = Make("WeaponSystem").AddComponent<WeaponSystem>();
+        var rotation = Make("WeaponSystemRotation", weaponSystem.gameObject);
+        rotation.transform.localPosition = new Vector3(0, 1, 0);
+        var weaponSystemRotation = rotation.AddComponent<WeaponSystemRotation>();
+        var virogun = Make("Virogun", rotation).AddComponent<Virogun>();
+        virogun.transform.localPosition = new Vector3(0, 0, 1);
+        virogun.transform.localRotation = Quaternion.Euler(90, 0, 0);
+        virogun.bulletPrefab = bullet;
+        var desintegrator = Make("Desintegrator", rotation).AddComponent<Desintegrator>();
+        desintegrator.embout = Make("Embout", desintegrator.gameObject);
+        desintegrator.embout.transform.localPosition = new Vector3(0, 0, 0.5f);
+        desintegrator.laser = Make("Laser", desintegrator.gameObject);
+        var laser = desintegrator.laser.AddComponent<DesintegratorLaser>();
+        laser.desintegrator = desintegrator;
+        laser.textureScrollSpeed = 1f;
+        laser.textureTilingCoeff = 1f;
+        Trigger<CapsuleCollider>(desintegrator.laser);
+        desintegrator.laser.AddComponent<Renderer>().material = new Material("Laser");
+        var firewall = Make("OffensiveFirewall", rotation).AddComponent<OffensiveFirewall>();
+        Trigger<SphereCollider>(firewall.gameObject);
+        firewall.gameObject.AddComponent<Renderer>().material = new Material("Firewall");
+        firewall.textureScrollSpeed = 0.5f;
+        var processes = Make("AutonomousProcesses", rotation).AddComponent<AutonomousProcesses>();
+        processes.autonomousPrefab = process;
+        processes.autonomousProcessesList = new List<GameObject>();
+        var randomQuarantine = Make("RandomQuarantine", rotation).AddComponent<RandomQuarantine>();
+        randomQuarantine.quarantinePrefab = quarantine;
+        randomQuarantine.quarantineList = new List<GameObject>();
+
         var canvas = Make("Canvas");
         var ui = canvas.AddComponent<UIManager>();
         ui.eventSystem = eventSystem;
@@ -261,96 +351,6 @@ public static class Scenes
         Text(highScore, "TextTime (TMP)");
         Path(highScore, "NameLine", "NameInput").AddComponent<TMP_InputField>();
         AddButton(highScore, "Button0", ui.NewHighScoreWindowCallback);
-
-        // the prefabs, under an inactive object
-        var prefabs = Make("Prefabs");
-        prefabs.SetActive(false);
-        var touched = new Material("Touched");
-        var block = Make("Block", prefabs);
-        var ground = block.AddComponent<Block>();
-        block.AddComponent<Renderer>().material = new Material("Ground");
-        ground.texturePixelSize = 4;
-        ground.texture0 = Filled(new Color32(10, 30, 20, 255));
-        ground.texture1 = Filled(new Color32(0, 160, 80, 255));
-        ground.texturePlain = Filled(new Color32(0, 0, 0, 255));
-        var xpDot = Make("XPdot", prefabs);
-        xpDot.AddComponent<XPdot>();
-        Trigger<SphereCollider>(xpDot);
-        xpDot.transform.localScale = Vector3.one * 0.3f;
-        var upgradeItem = Make("UpgradeItem", prefabs);
-        upgradeItem.AddComponent<Item>().itemType = 80;
-        Trigger<SphereCollider>(upgradeItem);
-        upgradeItem.transform.localScale = Vector3.one * 0.5f;
-        var enemies = new GameObject[10];
-        for (int i = 0; i < 10; i++)
-        {
-            enemies[i] = Make("Enemy" + (i + 1).ToString("00"), prefabs);
-            var enemy = enemies[i].AddComponent<Enemy01>();
-            enemies[i].AddComponent<Rigidbody>();
-            enemies[i].AddComponent<SphereCollider>();
-            enemy.enemyMaterial = new Material("Enemy" + (i + 1).ToString("00"));
-            enemies[i].AddComponent<Renderer>().material = enemy.enemyMaterial;
-            enemy.touchedMaterial = touched;
-            enemy.indice = i;
-            enemy.isBoss = i == 9;
-            enemy.isTeleportable = i > 0;
-            enemy.initialHealth = enemyHealth[i];
-            enemy.damage = 5 * (i + 1);
-            enemy.moveSpeed = 2f + 0.2f * i;
-            enemy.xpValue = 5 * (i + 1);
-            enemy.touchDuration = 0.2f;
-            enemy.textureScrollSpeed = 0.5f;
-            enemy.XPdotPrefab = xpDot;
-            enemy.upgradeItemPrefab = upgradeItem;
-        }
-        var bullet = Make("Bullet", prefabs);
-        bullet.AddComponent<VirogunBullet>();
-        bullet.AddComponent<Rigidbody>();
-        bullet.AddComponent<SphereCollider>();
-        bullet.transform.localScale = Vector3.one * 0.3f;
-        var damage = Make("Damage", prefabs);
-        var damageUI = damage.AddComponent<DamageUI>();
-        damageUI.textComponent = damage.AddComponent<TextMeshProUGUI>();
-        damageUI.moveSpeed = 1f;
-        damageUI.lifeTime = 1f;
-        damageUI.beforeFadeTime = 0.5f;
-        var quarantine = Make("Quarantine", prefabs);
-        quarantine.AddComponent<Quarantine>().touchCooldown = 0.5f;
-        Trigger<SphereCollider>(quarantine);
-        var process = Make("AutonomousProcess", prefabs);
-        process.AddComponent<AutonomousProcess>();
-        Trigger<SphereCollider>(process);
-        process.transform.localScale = Vector3.one * 0.5f;
-
-        // the weapons, before the player
-        var weaponSystem = Make("WeaponSystem").AddComponent<WeaponSystem>();
-        var rotation = Make("WeaponSystemRotation", weaponSystem.gameObject);
-        rotation.transform.localPosition = new Vector3(0, 1, 0);
-        var weaponSystemRotation = rotation.AddComponent<WeaponSystemRotation>();
-        var virogun = Make("Virogun", rotation).AddComponent<Virogun>();
-        virogun.transform.localPosition = new Vector3(0, 0, 1);
-        virogun.transform.localRotation = Quaternion.Euler(90, 0, 0);
-        virogun.bulletPrefab = bullet;
-        var desintegrator = Make("Desintegrator", rotation).AddComponent<Desintegrator>();
-        desintegrator.embout = Make("Embout", desintegrator.gameObject);
-        desintegrator.embout.transform.localPosition = new Vector3(0, 0, 0.5f);
-        desintegrator.laser = Make("Laser", desintegrator.gameObject);
-        var laser = desintegrator.laser.AddComponent<DesintegratorLaser>();
-        laser.desintegrator = desintegrator;
-        laser.textureScrollSpeed = 1f;
-        laser.textureTilingCoeff = 1f;
-        Trigger<CapsuleCollider>(desintegrator.laser);
-        desintegrator.laser.AddComponent<Renderer>().material = new Material("Laser");
-        var firewall = Make("OffensiveFirewall", rotation).AddComponent<OffensiveFirewall>();
-        Trigger<SphereCollider>(firewall.gameObject);
-        firewall.gameObject.AddComponent<Renderer>().material = new Material("Firewall");
-        firewall.textureScrollSpeed = 0.5f;
-        var processes = Make("AutonomousProcesses", rotation).AddComponent<AutonomousProcesses>();
-        processes.autonomousPrefab = process;
-        processes.autonomousProcessesList = new List<GameObject>();
-        var randomQuarantine = Make("RandomQuarantine", rotation).AddComponent<RandomQuarantine>();
-        randomQuarantine.quarantinePrefab = quarantine;
-        randomQuarantine.quarantineList = new List<GameObject>();
 
         var playerObject = Make("Player");
         playerObject.transform.position = new Vector3(0, 1, 0);

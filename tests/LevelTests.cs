@@ -116,9 +116,10 @@ public class LevelPlayTests
         newest.position = player.position + new Vector3(30, 0, 0);
         Game.Do("wait 0.1");
         Assert.False(newest.gameObject.activeSelf);
-        Game.Do("wait 0.6");
-        Assert.True(newest.gameObject.activeSelf);
-        Assert.Equal(enemies.Length + 1, Clones("Enemy01").Length);
+        int made = Clones("Enemy01").Length;
+        Game.Do("wait 2.1"); // the next one comes out of the pool
+        Assert.Equal(made, Clones("Enemy01").Length);
+        Assert.Contains(Clones("Enemy01"), enemy => enemy.gameObject.activeSelf && Vector3.Distance(enemy.position, player.position) > 9f);
 
         Cheat("type Canvas/CheatWindow/Upgrade/Time/Minutes 2", "type Canvas/CheatWindow/Upgrade/Time/Seconds 0");
         Game.Do("wait 1");
