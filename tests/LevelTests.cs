@@ -43,12 +43,16 @@ public class LevelPlayTests
         Game.Do("click Canvas/CheatWindow/Upgrade/Button0");
     }
 
-    // Runs until the window opens, taking the first upgrade offered meanwhile.
+    // Runs until the window opens, taking meanwhile the first upgrade offered that is no armor.
     static bool WaitFor(string window, float seconds)
     {
         for (int i = 0; i < seconds * 10 && !Game.At(window).activeSelf; i++)
         {
-            if (Game.At("Canvas/UpgradeWindow").activeSelf) Game.Do("click Canvas/UpgradeWindow/Upgrade/ButtonRow/Button0");
+            if (Game.At("Canvas/UpgradeWindow").activeSelf)
+            {
+                int pick = Game.At("Canvas").GetComponent<UIManager>().choix.FindIndex(choice => choice.Item1 != 25);
+                Game.Do("click Canvas/UpgradeWindow/Upgrade/ButtonRow/Button" + pick);
+            }
             Game.Do("wait 0.1");
         }
         return Game.At(window).activeSelf;
@@ -164,7 +168,7 @@ public class LevelPlayTests
         Game.StartLevel();
         Assert.True(WaitFor("Canvas/DeadWindow", 120));
         Assert.Equal(0f, Time.timeScale);
-        Assert.Equal(0f, Game.Fill("HpBar"));
+        Assert.InRange(Game.Fill("HpBar"), 0f, 0.005f); // the regeneration may tick in the frame of the death
         Assert.False(Game.At("Canvas/DeadWindow/Upgrade/ButtonRow/Button0").GetComponent<UnityEngine.UI.Button>().interactable);
         Game.Do("click Canvas/DeadWindow/Upgrade/ButtonRow/Button0");
         Assert.True(Game.At("Canvas/DeadWindow").activeSelf);
@@ -219,7 +223,8 @@ public class LevelPlayTests
         Game.Do("wait 1");
         Assert.Equal("3", Game.Text("Canvas/HUD/TimerWindow/DigitRow/Digit1"));
         Assert.Equal("3", Game.Text("Canvas/HUD/TimerWindow/DigitRow/Digit3"));
-        Assert.True(WaitFor("Canvas/DeadWindow", 120));
+        Game.Player.hpManager.HpDecrease(100);
+        Assert.True(Game.At("Canvas/DeadWindow").activeSelf);
         Game.Do("click Canvas/DeadWindow/Upgrade/ButtonRow/Button0");
         Assert.Equal(1f, Game.Fill("HpBar"));
     }

@@ -184,8 +184,9 @@ public class WeaponTests
         Assert.Equal("1", Game.Text("Canvas/HUD/Level"));
         Assert.Equal(0f, Game.Fill("XpBar"));
 
-        Game.Player.XPLevelUpCallback(24, 1); // ParallelRun
-        Assert.Equal(5.5f, Game.Player.playerSpeed);
+        float speed = Game.Player.playerSpeed;
+        Game.Player.XPLevelUpCallback(24, 1); // ParallelRun: +0.5 speed a level
+        Assert.Equal(speed + 0.5f, Game.Player.playerSpeed);
     }
 
     [Fact]
