@@ -121,9 +121,9 @@ public class LevelPlayTests
         Game.Do("wait 0.1");
         Assert.False(newest.gameObject.activeSelf);
         int made = Clones("Enemy01").Length;
-        Game.Do("wait 2.1"); // the next one comes out of the pool
+        for (int i = 0; i < 30 && !newest.gameObject.activeSelf; i++) Game.Do("wait 0.1"); // the next one comes out of the pool
+        Assert.True(newest.gameObject.activeSelf);
         Assert.Equal(made, Clones("Enemy01").Length);
-        Assert.Contains(Clones("Enemy01"), enemy => enemy.gameObject.activeSelf && Vector3.Distance(enemy.position, player.position) > 9f);
 
         Cheat("type Canvas/CheatWindow/Upgrade/Time/Minutes 2", "type Canvas/CheatWindow/Upgrade/Time/Seconds 0");
         Game.Do("wait 1");

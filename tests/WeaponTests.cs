@@ -16,6 +16,7 @@ public class WeaponTests
     // An unhurt Enemy01 put at the player's position plus offset; the others sent back to the pool.
     static Enemy01 EnemyAt(Vector3 offset)
     {
+        for (int i = 0; i < 10 && Children("Level01", "Enemy01(Clone)").Length == 0; i++) Game.Do("wait 0.1");
         Transform[] enemies = Children("Level01", "Enemy01(Clone)").OrderBy(t => -t.GetComponent<Enemy01>().health).ToArray();
         foreach (Transform other in enemies.Skip(1)) Game.At("Level01").GetComponent<LevelZero>().cancelEnemy(other.gameObject);
         enemies[0].position = Player.position + offset;

@@ -15,9 +15,20 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => listeners.Add(call);
 
+        // As in Unity, a listener's exception is logged and the others still run.
         public void Invoke()
         {
-            foreach (UnityAction call in listeners.ToArray()) call();
+            foreach (UnityAction call in listeners.ToArray())
+            {
+                try
+                {
+                    call();
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine(e);
+                }
+            }
         }
     }
 
@@ -29,7 +40,17 @@ namespace UnityEngine.Events
 
         public void Invoke(T arg)
         {
-            foreach (UnityAction<T> call in listeners.ToArray()) call(arg);
+            foreach (UnityAction<T> call in listeners.ToArray())
+            {
+                try
+                {
+                    call(arg);
+                }
+                catch (Exception e)
+                {
+                    Console.Error.WriteLine(e);
+                }
+            }
         }
     }
 }
