@@ -111,7 +111,7 @@ public class LevelPlayTests
         Game.Do("wait 3");
         Transform[] enemies = Clones("Enemy01");
         Assert.InRange(enemies.Length, 4, 6);
-        Transform newest = enemies.Last();
+        Transform newest = Game.At("Level01").GetComponent<LevelZero>().enemyList.Last().transform;
         Assert.True(System.Math.Abs(newest.position.x) > 13f || System.Math.Abs(newest.position.z) > 10.4f); // on the border, 0.6 s ago
         float distance = Vector3.Distance(newest.position, Game.At("Player").transform.position);
         Game.Do("wait 0.5");
