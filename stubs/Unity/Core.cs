@@ -18,8 +18,6 @@ namespace UnityEngine
 
         public int GetInstanceID() => id;
 
-        public override string ToString() => name;
-
         // As in Unity, a destroyed object compares equal to null.
         public static bool operator ==(Object a, Object b) =>
             ReferenceEquals(a, b) || (a is null ? b.destroyed : b is null && a.destroyed);

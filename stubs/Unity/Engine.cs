@@ -144,8 +144,6 @@ namespace UnityEngine
     {
         public int width;
         public int height;
-
-        public override string ToString() => width + " x " + height;
     }
 
     // The host gives the display.
