@@ -355,8 +355,9 @@ public static class Scenes
         var playerObject = Make("Player");
         playerObject.transform.position = new Vector3(0, 1, 0);
         var player = playerObject.AddComponent<Player>();
-        playerObject.AddComponent<Rigidbody>();
+        playerObject.AddComponent<Rigidbody>().mass = 1000f;
         Trigger<CapsuleCollider>(playerObject);
+        playerObject.AddComponent<SphereCollider>().radius = 0.4f;
         playerObject.AddComponent<Renderer>();
         var catcher = Make("XPCatcher", playerObject);
         catcher.AddComponent<XPCatcher>();

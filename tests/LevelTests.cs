@@ -139,11 +139,32 @@ public class LevelPlayTests
     }
 
     [Fact]
+    public void EnemiesStopAgainstTheStandingPlayerAndEachOther()
+    {
+        Game.StartLevel();
+        Transform player = Game.At("Player").transform;
+        Vector3 stood = player.position;
+        Transform[] enemies = { };
+        for (int i = 0; i < 40 && !enemies.Any(e => Vector3.Distance(e.position, stood) < 0.95f); i++)
+        {
+            Game.Do("wait 0.5");
+            enemies = Clones("Enemy01").Where(t => t.gameObject.activeSelf && t.GetComponent<Collider>().enabled).ToArray();
+        }
+        Assert.InRange(Vector3.Distance(player.position, stood), 0f, 0.05f);
+        foreach (Transform enemy in enemies)
+        {
+            Assert.InRange(Vector3.Distance(enemy.position, stood), 0.89f, 100f); // the body's 0.4 and the enemy's 0.5
+            Assert.All(enemies.Where(e => e != enemy), e => Assert.InRange(Vector3.Distance(enemy.position, e.position), 0.99f, 100f));
+        }
+        Assert.True(Game.Player.runStats.playerHit > 0);
+    }
+
+    [Fact]
     public void EnemyContactCostsDamageLessArmorOncePerCooldownAndRegenerationRestores()
     {
         Game.StartLevel();
         Game.Do("wait 1");
-        Transform enemy = Clones("Enemy01").Last();
+        Transform enemy = Clones("Enemy01").Last(t => t.gameObject.activeSelf);
         Transform player = Game.At("Player").transform;
         enemy.position = player.position + new Vector3(0.5f, 0, 0);
         Game.Do("wait 0.1");
@@ -166,6 +187,7 @@ public class LevelPlayTests
     public void DeathOpensTheDeadWindowWhereBackupNeedsBackups()
     {
         Game.StartLevel();
+        Game.Player.hpManager.HpDecrease(90); // the enemies' contacts finish it, before the Virogun's kills level it up
         Assert.True(WaitFor("Canvas/DeadWindow", 120));
         Assert.Equal(0f, Time.timeScale);
         Assert.InRange(Game.Fill("HpBar"), 0f, 0.005f); // the regeneration may tick in the frame of the death
@@ -179,6 +201,7 @@ public class LevelPlayTests
         Game.StartLevel();
         Game.Player.XPLevelUpCallback(28, 1); // Backups: one backup
         Assert.Equal("1", Game.Text("Canvas/HUD/Backups"));
+        Game.Player.hpManager.HpDecrease(90);
         Assert.True(WaitFor("Canvas/DeadWindow", 120));
         Game.Do("click Canvas/DeadWindow/Upgrade/ButtonRow/Button0");
         Assert.False(Game.At("Canvas/DeadWindow").activeSelf);

@@ -32,7 +32,8 @@ public class WeaponTests
         GameObject bullet = Roots("Bullet(Clone)").Where(go => go.activeSelf).OrderBy(go => go.transform.position.z).First();
         Assert.Equal(new Vector3(0, 0, 10), bullet.GetComponent<Rigidbody>().velocity);
         Assert.Equal(0f, bullet.transform.position.x, 3);
-        Enemy01 enemy = EnemyAt(bullet.transform.position - Player.position + new Vector3(0, 0, 1.5f));
+        Enemy01 enemy = EnemyAt(Vector3.zero);
+        enemy.transform.position = bullet.transform.position + new Vector3(0, 0, 1.5f);
         Game.Do("wait 0.2");
         Assert.Equal(5f, enemy.health);
         Assert.Equal(10f, Damage(0));
@@ -85,7 +86,7 @@ public class WeaponTests
         Assert.True(enemy.immobilised);
         Vector3 caught = enemy.transform.position;
         Game.Do("wait 0.5");
-        Assert.Equal(caught, enemy.transform.position);
+        Assert.InRange(Vector3.Distance(caught, enemy.transform.position), 0f, 0.3f); // still, but for the pushes of other enemies
         Game.Do("wait 0.5");
         Assert.False(zone.activeSelf);
         Game.Do("wait 3");

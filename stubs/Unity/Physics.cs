@@ -1,5 +1,5 @@
 // Stand-in for UnityEngine's physics: colliders (sphere, capsule), Rigidbody, Collision and Physics,
-// with the trigger and collision messages; colliders pass through each other.
+// with the trigger and collision messages; solid colliders are pushed apart.
 using System;
 using System.Collections.Generic;
 using UnityEngine.PlayerLoop;
@@ -134,11 +134,41 @@ namespace UnityEngine
                 }
             }
             touching = now;
+            // Solid colliders apart, in a few passes for crowds, as a solver iterates.
+            List<Collider> solid = live.ConvertAll(l => l.Item1).FindAll(c => !c.isTrigger);
+            for (int pass = 0; pass < 6; pass++)
+            {
+                for (int i = 0; i < solid.Count; i++)
+                {
+                    for (int j = i + 1; j < solid.Count; j++)
+                    {
+                        if (solid[i].gameObject != solid[j].gameObject) Separate(solid[i], solid[j]);
+                    }
+                }
+            }
             foreach (var (c1, c2, message) in messages)
             {
                 Send(c1, c2, message);
                 Send(c2, c1, message);
             }
+        }
+
+        // Moves two overlapping solid colliders apart in the ground plane until they just touch,
+        // the overlap shared in inverse proportion to the masses of their bodies.
+        static void Separate(Collider c1, Collider c2)
+        {
+            Rigidbody b1 = c1.GetComponent<Rigidbody>(), b2 = c2.GetComponent<Rigidbody>();
+            if (b1 == null && b2 == null) return;
+            var (a1, e1, r1) = c1.Shape();
+            var (a2, e2, r2) = c2.Shape();
+            float overlap = r1 + r2 - 0.001f - SegmentDistance(a1, e1, a2, e2);
+            if (overlap <= 0) return;
+            Vector3 apart = c1.transform.position - c2.transform.position;
+            apart.y = 0;
+            apart = apart == Vector3.zero ? Vector3.right : apart.normalized;
+            float w1 = b1 == null ? 0 : 1 / b1.mass, w2 = b2 == null ? 0 : 1 / b2.mass;
+            if (b1 != null) b1.transform.position += apart * (overlap * w1 / (w1 + w2));
+            if (b2 != null) b2.transform.position -= apart * (overlap * w2 / (w1 + w2));
         }
 
         static void Send(Collider to, Collider other, string message)
