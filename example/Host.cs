@@ -63,9 +63,10 @@ public static class Host
                 case "press":
                     string[] parts = rest.Split(' ');
                     var keys = parts[0].Split('+').Select(key => Enum.Parse<KeyCode>(key)).ToList();
+                    float seconds = words[0] == "press" ? 0 : float.Parse(parts[1], CultureInfo.InvariantCulture);
                     keys.ForEach(Input.Hold);
                     if (words[0] == "press") GameLoop.Frame();
-                    else GameLoop.Run(float.Parse(parts[1], CultureInfo.InvariantCulture));
+                    else GameLoop.Run(seconds);
                     keys.ForEach(Input.Release);
                     return "";
                 case "point":

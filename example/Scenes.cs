@@ -135,6 +135,7 @@ public static class Scenes
         settings.fullscreenToggle = Make("Fullscreen", options).AddComponent<Toggle>();
         settings.fullscreenToggle.onValueChanged.AddListener(settings.SetFullscreen);
         settings.languagesDropdown = Make("Language", options).AddComponent<TMP_Dropdown>();
+        settings.languagesDropdown.AddOptions(new List<string> { "Option A", "Option B", "Option C" }); // a new dropdown's own options, as in the scene
         settings.languagesDropdown.onValueChanged.AddListener(settings.ChangeLocale);
         AddButton(Make("Buttons", ui.optionsWindowObject), "Back", () => ui.optionsWindowCallback(0));
 

@@ -63,6 +63,9 @@ public class LevelPlayTests
     {
         Game.StartLevel();
         Transform player = Game.At("Player").transform;
+        Assert.StartsWith("error", Host.Execute("hold Z"));
+        Game.Do("wait 0.2");
+        Assert.Equal(0f, player.position.z, 3); // no key left held
         Game.Do("hold Z 1");
         Assert.InRange(player.position.z, 4.8f, 5.1f);
         Assert.Equal(1f, player.forward.z, 3);

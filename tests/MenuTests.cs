@@ -76,6 +76,8 @@ public class MenuSettingsTests
         Game.Do("click Canvas/MainButtons/Buttons/Options", "wait 0.1");
         const string settings = "Canvas/OptionsWindow/Settings/";
         Assert.Equal(1, Game.At(settings + "Resolution").GetComponent<TMP_Dropdown>().value);
+        TMP_Dropdown languages = Game.At(settings + "Language").GetComponent<TMP_Dropdown>();
+        Assert.Equal(new[] { "English", "French" }, languages.options.Select(option => option.text)); // the scene's own options replaced
         Game.Do("set " + settings + "Volume -20", "set " + settings + "Quality 2", "set " + settings + "Resolution 0",
             "set " + settings + "Fullscreen off", "set " + settings + "Language 1");
         Game.At("Canvas").GetComponent<GameSettings>().audioMixer.GetFloat("masterVolume", out float volume);
@@ -84,7 +86,6 @@ public class MenuSettingsTests
         Assert.Equal(1280, Screen.currentResolution.width);
         Assert.False(Screen.fullScreen);
         Assert.Equal("French (fr)", LocalizationSettings.SelectedLocale.LocaleName);
-        TMP_Dropdown languages = Game.At(settings + "Language").GetComponent<TMP_Dropdown>();
         Assert.Equal(new[] { "Anglais", "Français" }, languages.options.Select(option => option.text));
         Assert.Equal(1, languages.value);
         Game.Do("set " + settings + "Language 0");

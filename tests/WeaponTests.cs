@@ -29,6 +29,7 @@ public class WeaponTests
     public void VirogunBulletsFlyAheadHitAndGoBackToThePool()
     {
         Game.StartLevel(); // bullets launched at 0 and 1 s
+        Assert.Equal(2, Roots("Bullet(Clone)").Count(go => go.activeSelf));
         GameObject bullet = Roots("Bullet(Clone)").Where(go => go.activeSelf).OrderBy(go => go.transform.position.z).First();
         Assert.Equal(new Vector3(0, 0, 10), bullet.GetComponent<Rigidbody>().velocity);
         Assert.Equal(0f, bullet.transform.position.x, 3);
@@ -87,6 +88,7 @@ public class WeaponTests
         Vector3 caught = enemy.transform.position;
         Game.Do("wait 0.5");
         Assert.InRange(Vector3.Distance(caught, enemy.transform.position), 0f, 0.3f); // still, but for the pushes of other enemies
+        Assert.Equal(15f, Damage(2)); // hit again, staying past the touch cooldown
         Game.Do("wait 0.5");
         Assert.False(zone.activeSelf);
         Game.Do("wait 3");

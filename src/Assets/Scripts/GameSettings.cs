@@ -94,6 +94,7 @@ public class GameSettings : MonoBehaviour
                 LocalizationSettings.AvailableLocales.Locales[i].LocaleName);
             localeNames.Add(name);
         }
+        languagesDropdown.ClearOptions();
         languagesDropdown.AddOptions(localeNames);
         string selectedLocale = LocalizationSettings.StringDatabase.GetLocalizedString("UITexts",
             LocalizationSettings.SelectedLocale.LocaleName);

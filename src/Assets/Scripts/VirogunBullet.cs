@@ -29,7 +29,9 @@ public class VirogunBullet : MonoBehaviour
     
     private IEnumerator BulletLife()
     {
-        yield return new WaitForSeconds(maxTime);
+        startTime = Time.time;
+        yield return null; // maxTime est donné par Virogun.LaunchBullet après l'activation
+        yield return new WaitForSeconds(startTime + maxTime - Time.time);
         vg.cancelBullet(this.gameObject);
     }
 
@@ -52,6 +54,7 @@ public class VirogunBullet : MonoBehaviour
         virogun = GameObject.Find("WeaponSystem").transform.Find("WeaponSystemRotation").transform.Find("Virogun").gameObject;
         vg = virogun.GetComponent<Virogun>();
         
+        StopCoroutine(coroutine);
         coroutine = BulletLife();
         StartCoroutine(coroutine);
     }

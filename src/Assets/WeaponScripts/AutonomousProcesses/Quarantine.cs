@@ -37,7 +37,8 @@ public class Quarantine : MonoBehaviour
         var enemy = other.gameObject.GetComponent<Enemy01>();
         if (enemy != null && !enemyTouchingDico.ContainsKey(other.gameObject.GetInstanceID()))
         {
-            enemy.Hit(damage, immobilisationEndTime);
+            float hitsuccess = enemy.Hit(damage, immobilisationEndTime);
+            randomQuarantine.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.RandomQuarantine, hitsuccess);
             enemyTouchingDico.TryAdd(other.gameObject.GetInstanceID(), (other.gameObject, Time.time + touchCooldown));
         }
     }
