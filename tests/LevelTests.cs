@@ -277,7 +277,7 @@ public class LevelPlayTests
         Assert.Equal(ui.FormatTotalDamage(Game.Player.runStats.weaponStatisticsDico[0].dps), Game.Text(statistics + "Up/Right/Weapon1/DPS (TMP)"));
         Assert.False(Game.At(statistics + "Up/Right/Weapon2").activeSelf);
         Assert.False(Game.At(statistics + "Passives/Row0").activeSelf);
-        Game.Do("click Canvas/StatisticsWindow/Upgrade/Button0", "wait 0.1", "click Canvas/MainButtons/Buttons/HighScores");
+        Game.Do("click Canvas/StatisticsWindow/Upgrade/Button0", "wait 1.1", "click Canvas/MainButtons/Buttons/HighScores");
         Assert.Equal("Ivan", Game.Text("Canvas/HighScoresWindow/ScoresPanel/Scores/Score1/TextName (TMP)"));
 
         for (int i = 0; i < 5; i++) HighScores.AddScore("long", 600f, 9, 99);

@@ -30,7 +30,7 @@ public class MenuTests
         Game.Start("Menu");
         Game.Do("click Canvas/MainButtons/Buttons/Play");
         Assert.Equal("Start", Game.At("LevelLoader").GetComponent<Animator>().trigger);
-        Game.Do("wait 0.1");
+        Game.Do("wait 1.1"); // the transition's time
         Assert.NotNull(Game.At("Canvas").GetComponent<UIManager>());
         Assert.NotNull(Game.At("Level01"));
     }

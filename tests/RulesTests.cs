@@ -59,7 +59,7 @@ public class RulesTests
         Assert.Equal("1 234", ui.FormatTotalDamage(1234f));
         Assert.Equal("12.3 K", ui.FormatTotalDamage(12345f));
         Assert.Equal("1235 K", ui.FormatTotalDamage(1234567f));
-        Assert.Equal("", ui.FormatTotalDamage(12345678f));
+        Assert.Equal("12.3 M", ui.FormatTotalDamage(12345678f));
     }
 
     [Fact]

@@ -464,7 +464,7 @@ public class LevelZero : MonoBehaviour
             {
                 if (choice < 32)
                 { // Apparition de l'ennemi en haut
-                    direction.x = 1.3f * (-screenSizeX / 2 + choice);
+                    direction.x = 1.3f * (-screenSizeX / 2 + choice * screenSizeX / 32);
                     direction.y = 1.3f * screenSizeZ / 2;
                     spawnPosition = player.transform.position + new Vector3(direction.x, 0, direction.y);
                 }
@@ -476,7 +476,7 @@ public class LevelZero : MonoBehaviour
                 }
                 else // Apparition de l'ennemi en bas
                 {
-                    direction.x = 1.3f * (-screenSizeX / 2 + choice - 50);
+                    direction.x = 1.3f * (-screenSizeX / 2 + (choice - 50) * screenSizeX / 32);
                     direction.y = -1.3f * screenSizeZ / 2;
                     spawnPosition = player.transform.position + new Vector3(direction.x, 0, direction.y);
                 }

@@ -14,8 +14,8 @@ public class LevelLoader : MonoBehaviour
     IEnumerator LoadLevelCoroutine(string levelName)
     {
         transition.SetTrigger("Start");
-        SceneManager.LoadScene(levelName);
         yield return new WaitForSeconds(transitionTime);
+        SceneManager.LoadScene(levelName);
 
     }
 

@@ -376,14 +376,14 @@ public class UIManager : MonoBehaviour
         Debug.Log("dans UIManager.CheatWindowCallback, addXpText = " + addXpText);
         Time.timeScale = 1.0f;
         Cursor.visible = false;
-        if (addXpText != "")
+        if (int.TryParse(addXpText, out int addXp))
         {
-            player.xpManager.XpIncrease(int.Parse(addXpText));
+            player.xpManager.XpIncrease(addXp);
 
         }
-        if (minText != "" && secText != "")
+        if (int.TryParse(minText, out int min) && int.TryParse(secText, out int sec))
         {
-            MyTime.SetTime(int.Parse(minText) * 60 + int.Parse(secText));
+            MyTime.SetTime(min * 60 + sec);
         }
         cheatWindowObject.SetActive(false);
         isModal = false;
@@ -473,6 +473,10 @@ public class UIManager : MonoBehaviour
             if (damage < 10000000)
             {
                 totalDamageString = (damage / 1000).ToString("##0 K");
+            }
+            else
+            {
+                totalDamageString = (damage / 1000000).ToString("#0.0 M");
             }
         }
         return totalDamageString;
