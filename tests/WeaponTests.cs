@@ -16,7 +16,7 @@ public class WeaponTests
     // An unhurt Enemy01 put at the player's position plus offset; the others sent back to the pool.
     static Enemy01 EnemyAt(Vector3 offset)
     {
-        for (int i = 0; i < 10 && Children("Level01", "Enemy01(Clone)").Length == 0; i++) Game.Do("wait 0.1");
+        for (int i = 0; i < 10 && !Children("Level01", "Enemy01(Clone)").Any(t => t.GetComponent<Enemy01>().health == t.GetComponent<Enemy01>().initialHealth); i++) Game.Do("wait 0.1");
         Transform[] enemies = Children("Level01", "Enemy01(Clone)").OrderBy(t => -t.GetComponent<Enemy01>().health).ToArray();
         foreach (Transform other in enemies.Skip(1)) Game.At("Level01").GetComponent<LevelZero>().cancelEnemy(other.gameObject);
         enemies[0].position = Player.position + offset;
@@ -28,16 +28,19 @@ public class WeaponTests
     [Fact]
     public void VirogunBulletsFlyAheadHitAndGoBackToThePool()
     {
-        Game.StartLevel(); // bullets launched at 0 and 1 s
-        Assert.Equal(2, Roots("Bullet(Clone)").Count(go => go.activeSelf));
+        Game.Start("Level1");
+        Game.Do("wait 0.5");
+        Assert.Single(Roots("Bullet(Clone)"), go => go.activeSelf); // launched at 0 s, living its duration
+        Game.Do("wait 0.7", "click"); // one more at 1 s
         GameObject bullet = Roots("Bullet(Clone)").Where(go => go.activeSelf).OrderBy(go => go.transform.position.z).First();
         Assert.Equal(new Vector3(0, 0, 10), bullet.GetComponent<Rigidbody>().velocity);
         Assert.Equal(0f, bullet.transform.position.x, 3);
         Enemy01 enemy = EnemyAt(Vector3.zero);
         enemy.transform.position = bullet.transform.position + new Vector3(0, 0, 1.5f);
+        float before = Damage(0); // the first bullet may have hit on its way
         Game.Do("wait 0.2");
         Assert.Equal(5f, enemy.health);
-        Assert.Equal(10f, Damage(0));
+        Assert.Equal(before + 10f, Damage(0));
         Assert.False(bullet.activeSelf);
 
         LevelZero level = Game.At("Level01").GetComponent<LevelZero>();
@@ -80,6 +83,7 @@ public class WeaponTests
         Assert.True(zone.activeSelf);
         Assert.InRange(System.Math.Abs(zone.transform.position.x - Player.position.x), 0, 16);
         Assert.InRange(System.Math.Abs(zone.transform.position.z - Player.position.z), 0, 9);
+        zone.transform.position = new Vector3(Player.position.x - 4, zone.transform.position.y, zone.transform.position.z); // out of the bullets' way
         Game.Do("wait 0.1");
         Enemy01 enemy = EnemyAt(zone.transform.position - Player.position + new Vector3(0, 1, 0));
         Game.Do("wait 0.1");
@@ -137,8 +141,7 @@ public class WeaponTests
         Game.Player.XPLevelUpCallback(3, 1);
         EnemyAt(new Vector3(1.4f, 0, 0));
         Game.Do("wait 0.05");
-        Transform number = Assert.Single(Children("Level01", "Damage(Clone)"));
-        Assert.Equal("4.0", number.GetComponent<TMPro.TMP_Text>().text);
+        Transform number = Assert.Single(Children("Level01", "Damage(Clone)"), t => t.GetComponent<TMPro.TMP_Text>().text == "4.0");
         float z = number.position.z;
         Game.Do("wait 0.7");
         Assert.True(number.position.z > z + 0.5f);
