@@ -249,7 +249,7 @@ public static class SkillData
         eff.Add(("knockback", 1));
         lvl[10] = new SkillLevel(10, "+ 1 Projectile", eff);
         Skill sk = new Skill("Virogun", 0, "Shoots antiviral code capsules straight in front of you", 0, lvl, "IcoVirogunSprite", new Color32(248, 146, 227, 255));
-        dataDico.Add(0, sk); // Key 0 is the literal value of the VIROGUN const.
+        dataDico.Add(0, sk);
 
 Debug.Log("dans SkillData.InitializeVirogun, check skill 0 level 1, effects.Count = " + dataDico[0].skillLevels[1].effects.Count);
 
@@ -806,7 +806,7 @@ Debug.Log("dans SkillData.InitializeVirogun, check skill 0 level 1, effects.Coun
         lvl[5] = new SkillLevel(5, "+ 7% Cooldowns reduction", eff);
 
         Skill sk = new Skill("QuantumComputing", 21, "Reduces cooldowns", 1, lvl, "QuantumProcessing", new Color32(121, 250, 186, 255));
-        dataDico.Add(21, sk);  // Key 21 is the literal value of the QUANTUM_COMPUTING const.
+        dataDico.Add(21, sk);
         Debug.Log("dans SkillData.QuantumComputing, check skill 21 level 1, effects.Count = " + dataDico[21].skillLevels[1].effects.Count);
     }
        private static void InitializeStickySockets()
@@ -1058,7 +1058,7 @@ Debug.Log("dans SkillData.InitializeVirogun, check skill 0 level 1, effects.Coun
         lvl[1] = new SkillLevel(1, "+1 Upgrade", eff);
 
         Skill sk = new Skill("UpgradeItem", 80, "Immediately upgrade a skill", 10, lvl, "UpgradeItem", new Color32(107, 207, 243, 255));
-        dataDico.Add(80, sk); // Key 80 is the literal value of the UPGRADE_ITEM const.
+        dataDico.Add(80, sk);
 
         Debug.Log("dans SkillData.InitializeUpgradeItem, check skill 80 level 1, effects.Count = " + dataDico[80].skillLevels[1].effects.Count);
     }
@@ -1080,7 +1080,7 @@ Debug.Log("dans SkillData.InitializeVirogun, check skill 0 level 1, effects.Coun
         lvl[1] = new SkillLevel(1, "+50 hp", eff);
 
         Skill sk = new Skill("HeartItem", 81, "Immediately increases HP", 10, lvl, "HeartItem", new Color32(241, 104, 103, 255));
-        dataDico.Add(81, sk); // Key 81 is the literal value of the HEART_ITEM const.
+        dataDico.Add(81, sk);
 
         Debug.Log("dans SkillData.InitializeHeartItem, check skill 81 level 1, effects.Count = " + dataDico[81].skillLevels[1].effects.Count);
     }
