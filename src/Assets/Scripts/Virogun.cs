@@ -68,7 +68,7 @@ public class Virogun : MonoBehaviour
 
     public void UpdateWeaponStats()
     {
-        WeaponStats newStats = skillManager.getWeaponStats(0); // Virogun est le spell 0
+        WeaponStats newStats = skillManager.getWeaponStats((int)SkillData.enumSkill.Virogun);
         damage = newStats.damage;
         cooldown = newStats.cooldown;
         duration = newStats.duration;

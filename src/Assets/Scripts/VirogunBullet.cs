@@ -22,7 +22,7 @@ public class VirogunBullet : MonoBehaviour
             damageDeal = go.GetComponent<Enemy01>().Hit(this.damage);
         }
 
-        vg.player.GetComponent<Player>().runStats.RegisterEnemyHit(0, damageDeal);
+        vg.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.Virogun, damageDeal);
 
         vg.cancelBullet(gameObject);
     }

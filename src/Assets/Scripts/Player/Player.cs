@@ -104,7 +104,7 @@ public class Player : MonoBehaviour
         if (skill == (int)SkillData.enumSkill.HealthPack)
         {
             hpManager.HpIncrease(SkillData.GetSkillLevel(skill, level).effects[0].Item2);
-            runStats.RegisterItemUse(81);
+            runStats.RegisterItemUse((int)SkillData.enumSkill.HealthPack);
         }
         else
         {

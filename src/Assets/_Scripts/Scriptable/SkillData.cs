@@ -77,7 +77,7 @@ public static class SkillData
                 }
             }
 
-            if (!alreadyExist && key != 80)
+            if (!alreadyExist && key != (int)enumSkill.XP)
             {
                 possibleChoice.Add((key, 1));
                 Debug.Log("dans SkillData.GetUpgradeChoice, possibleChoice " + nbChoicePossible + " = skill " + possibleChoice[nbChoicePossible].Item1 + " level " + possibleChoice[nbChoicePossible].Item2);
