@@ -81,8 +81,8 @@ public class Enemy01 : MonoBehaviour
         return Hit(damage, knockback, knockbackDirection, 0f);
     }
 
-    public float Hit(float damage, float immobilisationDuration){
-        return Hit(damage, 0f, Vector3.zero, immobilisationDuration);
+    public float Hit(float damage, float immobilisationEndTime){
+        return Hit(damage, 0f, Vector3.zero, immobilisationEndTime);
     }
 
     public float Hit(float damage){

@@ -26,8 +26,8 @@ public class Quarantine : MonoBehaviour
         var enemy = other.gameObject.GetComponent<Enemy01>();
         if (enemy != null && !enemyTouchingDico.ContainsKey(other.gameObject.GetInstanceID()))
         {
-            float hitsuccess = enemy.Hit(damage,immobilisationEndTime );
-            randomQuarantine.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.RandomQuarantine, hitsuccess);
+            float effectiveDamage = enemy.Hit(damage,immobilisationEndTime );
+            randomQuarantine.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.RandomQuarantine, effectiveDamage);
             enemyTouchingDico.TryAdd(other.gameObject.GetInstanceID(), (other.gameObject, Time.time + touchCooldown));
         }
     }
@@ -37,8 +37,8 @@ public class Quarantine : MonoBehaviour
         var enemy = other.gameObject.GetComponent<Enemy01>();
         if (enemy != null && !enemyTouchingDico.ContainsKey(other.gameObject.GetInstanceID()))
         {
-            float hitsuccess = enemy.Hit(damage, immobilisationEndTime);
-            randomQuarantine.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.RandomQuarantine, hitsuccess);
+            float effectiveDamage = enemy.Hit(damage, immobilisationEndTime);
+            randomQuarantine.player.GetComponent<Player>().runStats.RegisterEnemyHit((int)SkillData.enumSkill.RandomQuarantine, effectiveDamage);
             enemyTouchingDico.TryAdd(other.gameObject.GetInstanceID(), (other.gameObject, Time.time + touchCooldown));
         }
     }
